@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DistanceTrackerOne : MonoBehaviour {
+	
+	public static float Distance;
+	public Transform target;
+	
+	// Update is called once per frame
+	void Update () {
+		
+		// Refreshed every frame for ParkingChecker to read.
+		Distance = Vector3.Distance (transform.position, target.position);
+		
+	}
+}

@@ -10,6 +10,7 @@ public class collision : MonoBehaviour {
 	/// </summary>
 	public static int InHitZone;
 	private bool displayLabel;
+	private bool flashing;
 	public GameObject mcam;
 	public GameObject CameraTwo;
 	public GameObject CameraOne;
@@ -81,9 +82,8 @@ void Start(){
 			CameraTwo.SetActive (true);
 		}
 		
-		// Starts a new endless blink coroutine on every frame spent in the zone, so several may
-		// run at once and toggle the label.
-		if(InHitZone==1)StartCoroutine(FlashLabel());
+		// Starts the one endless blink coroutine once the car is in the zone.
+		if(InHitZone==1&&!flashing){flashing=true;StartCoroutine(FlashLabel());}
 		
 		
 		

@@ -90,7 +90,10 @@ namespace UnityEngine {
 
 	public static class PlayerPrefs {
 		static Dictionary<string, int> values = new Dictionary<string, int>();
-		public static void SetInt (string key, int value) { values[key] = value; }
+		public static void SetInt (string key, int value) {
+			values[key] = value;
+			Console.WriteLine("prefs: " + key + " = " + value);
+		}
 		public static int GetInt (string key) { return values.TryGetValue(key, out int value) ? value : 0; }
 	}
 

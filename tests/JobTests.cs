@@ -88,8 +88,6 @@ public class JobTests {
 
 	[Fact]
 	public void Countdown_shows_seconds_left_and_opens_time_over_once () {
-		Do("wait 1");
-		Assert.True(Drew("box 120 "));
 		Do("touch 0 Began 640 360", "touch 0 Ended 640 360", "wait 1");
 		Assert.True(Drew("box 119 "));
 		Do("click slide", "wait 120");

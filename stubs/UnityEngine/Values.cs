@@ -42,7 +42,7 @@ namespace UnityEngine {
 	}
 
 	public struct Color {
-		public float r, g, b, a;
+		public float r, a;
 		public static Color red { get { return new Color { r = 1, a = 1 }; } }
 	}
 

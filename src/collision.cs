@@ -11,6 +11,7 @@ public class collision : MonoBehaviour {
 	public static int InHitZone;
 	private bool displayLabel;
 	private bool flashing;
+	private bool parking;
 	public GameObject mcam;
 	public GameObject CameraTwo;
 	public GameObject CameraOne;
@@ -210,12 +211,14 @@ void Start(){
 	
 	/// <summary>
 	/// After two seconds of scaled time, the level counts as complete only if the car is still
-	/// parked and in range.
+	/// parked and in range and time is not up. One check waits at a time; later starts end at once.
 	/// </summary>
 	IEnumerator parked(){
 		bool f = true;
+		if(parking) yield break;
+		parking=true;
 		yield return new WaitForSeconds(2);{
-			if(displayLabel==f && !(ParkingChecker.Distance>=4) && !(d4.o>=5) && ParkingChecker.IsParked==f)
+			if(displayLabel==f && !(ParkingChecker.Distance>=4) && !(d4.o>=5) && ParkingChecker.IsParked==f && !IsTimeUp)
 
 			{
 				Application.LoadLevel("level complete");
@@ -224,7 +227,7 @@ void Start(){
 				slider.ReverseGear=1;
 			}
 		}
-		
+		parking=false;
 		
 	}
 	
@@ -276,8 +279,7 @@ void Start(){
 		{
 			
 			GUI.Label(new Rect(390, 200, 500, 500), "<color=green><size=70>Park</size></color>");
-			// OnGUI runs several times a frame, so each call while parked starts another parked
-			// coroutine.
+			// OnGUI runs several times a frame; parked lets only one of these calls wait.
 			StartCoroutine (parked());
 		}
 		

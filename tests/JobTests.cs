@@ -144,6 +144,10 @@ public class JobTests {
 		Assert.Equal(1, PlayerPrefs.GetInt("Level1:2"));
 		Assert.Equal(1, slider.ReverseGear);
 		Assert.Equal(1, Ads());
+		Program.Load("Level1.1");
+		Do("stay hit", "move Car 10 0 17", "wait 0.3", "move Car 10 0 20", "click pause", "wait 1", "click resume", "wait 3");
+		Assert.Equal("level complete", Application.loadedLevelName);
+		Assert.Equal(3, Ads());
 	}
 
 	[Fact]

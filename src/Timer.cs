@@ -9,8 +9,7 @@ public class Timer : MonoBehaviour {
 
 
 	void Update () {
-		bool f=true;
-		if(starttime==f)
+		if(starttime)
 			timerended -= Time.deltaTime;
 		
 		// On reaching zero the countdown is set to 1 and stops, so stop stays false for only that

@@ -46,7 +46,6 @@ void Start(){
 	hide = false;
 	}
 	void Update(){
-		bool f=true;
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			hide = true;
 			crashed.SetActive (false);
@@ -58,7 +57,7 @@ void Start(){
 		}
 		// Timer.stop goes false when the countdown reaches zero; clearing tstop makes this branch
 		// run once, not every frame.
-		if(Timer.stop==false&&tstop==f){
+		if(Timer.stop==false&&tstop){
 			tstop=false;
 			crashed.SetActive (false);
 			hide = true;
@@ -145,20 +144,19 @@ void Start(){
 	/// time-up; with none set, play resumes.
 	/// </summary>
 	public void CancelQuit(){
-		bool f=true;
 		Time.timeScale=1;
 		quitpanel.SetActive (false);
-		if(IsPaused==f){
+		if(IsPaused){
 			hide = true;
 			crashed.SetActive (false);
 			pausepanel.SetActive (true);
 		}
-		else if(IsCrashed==f){
+		else if(IsCrashed){
 			hide=true;
 			crashed.SetActive(false);
 			crashpanel.SetActive(true);
 		}
-		else if(IsTimeUp==f){
+		else if(IsTimeUp){
 			hide=true;
 			crashed.SetActive(false);
 			timeoverpanel.SetActive(true);
@@ -214,11 +212,10 @@ void Start(){
 	/// parked and in range and time is not up. One check waits at a time; later starts end at once.
 	/// </summary>
 	IEnumerator parked(){
-		bool f = true;
 		if(parking) yield break;
 		parking=true;
 		yield return new WaitForSeconds(2);{
-			if(displayLabel==f && !(ParkingChecker.Distance>=4) && !(d4.o>=5) && ParkingChecker.IsParked==f && !IsTimeUp)
+			if(displayLabel && !(ParkingChecker.Distance>=4) && !(d4.o>=5) && ParkingChecker.IsParked && !IsTimeUp)
 
 			{
 				Application.LoadLevel("level complete");
@@ -268,13 +265,12 @@ void Start(){
 
 	
 	void OnGUI(){
-		bool f=true;
-		if(displayLabel==f&&!(ParkingChecker.Distance>=4)&& !(d4.o>=5)&& !ParkingChecker.IsParked && !hide)
+		if(displayLabel&&!(ParkingChecker.Distance>=4)&& !(d4.o>=5)&& !ParkingChecker.IsParked && !hide)
 		{
 			
 			GUI.Label(new Rect(370, 200, 500, 500), "<color=red><size=40>Near To Park </size></color>");
 		}
-		if(displayLabel==f  && !(ParkingChecker.Distance>=4)&& !(d4.o>=5)&&ParkingChecker.IsParked==f && !hide)
+		if(displayLabel  && !(ParkingChecker.Distance>=4)&& !(d4.o>=5)&&ParkingChecker.IsParked && !hide)
 			
 		{
 			
@@ -283,7 +279,7 @@ void Start(){
 			StartCoroutine (parked());
 		}
 		
-		if(displayLabel==f  && !(ParkingChecker.Distance>=4)&& !(d4.o>=5)&&ParkingChecker.IsParked==f  &&  hide==f )
+		if(displayLabel  && !(ParkingChecker.Distance>=4)&& !(d4.o>=5)&&ParkingChecker.IsParked  &&  hide )
 			
 		{
 			

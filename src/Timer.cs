@@ -38,9 +38,9 @@ public class Timer : MonoBehaviour {
 	
 	void OnGUI() {
 		if (!collision.hide) {
-			GUI.skin.box.font = (Font) font;
+			GUI.skin.box.font = font;
 			// Shows the whole seconds left, rounded.
-			GUI.Box(new Rect(10, 80, 40, 40), string.Empty + timerended.ToString("0"), style);
+			GUI.Box(new Rect(10, 80, 40, 40), timerended.ToString("0"), style);
 			GUI.color = Color.red;
 		}
 	}

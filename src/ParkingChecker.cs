@@ -10,9 +10,9 @@ public class ParkingChecker : MonoBehaviour {
 	void Update () {
 		
 		// Distance from this object to its target; the parked test also needs both trackers and
-		// d4.o within 1.1.
+		// d4.Distance within 1.1.
 		Distance = Vector3.Distance (transform.position, target.position);
-		if(Distance<=1.1f&&DistanceTrackerOne.Distance<=1.1f&&DistanceTrackerTwo.Distance<=1.1f&&d4.o<=1.1f)
+		if(Distance<=1.1f&&DistanceTrackerOne.Distance<=1.1f&&DistanceTrackerTwo.Distance<=1.1f&&d4.Distance<=1.1f)
 		{
 			
 			IsParked=true;

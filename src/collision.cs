@@ -215,7 +215,7 @@ void Start(){
 		if(parking) yield break;
 		parking=true;
 		yield return new WaitForSeconds(2);{
-			if(displayLabel && !(ParkingChecker.Distance>=4) && !(d4.o>=5) && ParkingChecker.IsParked && !IsTimeUp)
+			if(displayLabel && !(ParkingChecker.Distance>=4) && !(d4.Distance>=5) && ParkingChecker.IsParked && !IsTimeUp)
 
 			{
 				Application.LoadLevel("level complete");
@@ -265,12 +265,12 @@ void Start(){
 
 	
 	void OnGUI(){
-		if(displayLabel&&!(ParkingChecker.Distance>=4)&& !(d4.o>=5)&& !ParkingChecker.IsParked && !hide)
+		if(displayLabel&&!(ParkingChecker.Distance>=4)&& !(d4.Distance>=5)&& !ParkingChecker.IsParked && !hide)
 		{
 			
 			GUI.Label(new Rect(370, 200, 500, 500), "<color=red><size=40>Near To Park </size></color>");
 		}
-		if(displayLabel  && !(ParkingChecker.Distance>=4)&& !(d4.o>=5)&&ParkingChecker.IsParked && !hide)
+		if(displayLabel  && !(ParkingChecker.Distance>=4)&& !(d4.Distance>=5)&&ParkingChecker.IsParked && !hide)
 			
 		{
 			
@@ -279,7 +279,7 @@ void Start(){
 			StartCoroutine (parked());
 		}
 		
-		if(displayLabel  && !(ParkingChecker.Distance>=4)&& !(d4.o>=5)&&ParkingChecker.IsParked  &&  hide )
+		if(displayLabel  && !(ParkingChecker.Distance>=4)&& !(d4.Distance>=5)&&ParkingChecker.IsParked  &&  hide )
 			
 		{
 			

@@ -30,10 +30,10 @@ public class touching1 : MonoBehaviour {
 		// Any touch starts the countdown.
 		if (Input.touchCount > 0) {
 			Timer.starttime=true;
-			Touch firstFinger1 = Input.GetTouch (0);
+			Touch firstFinger = Input.GetTouch (0);
 			Vector2 P= Input.GetTouch(0).position; 
 			if(rect.Contains(P)){
-				switch (firstFinger1.phase) {
+				switch (firstFinger.phase) {
 				case TouchPhase.Began:
 					directionChosen = false;
 					IsTouchHeld=true;
@@ -59,10 +59,10 @@ public class touching1 : MonoBehaviour {
 		// together.
 		if (Input.touchCount > 1) {
 			Timer.starttime=true;
-			Touch firstFinger = Input.GetTouch (1);
+			Touch secondFinger = Input.GetTouch (1);
 			Vector2 P = Input.GetTouch(1).position; 
 			if(rect.Contains(P)){
-				switch (firstFinger.phase) {
+				switch (secondFinger.phase) {
 				case TouchPhase.Began:
 					
 					directionChosen = false;
